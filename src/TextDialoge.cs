@@ -144,7 +144,7 @@ public class TextDialoge : MonoBehaviour
         //terminar por completo el texto sin agregar otras letras
         controls.Dialoge.All_dialoge.performed += _ => AllDialoge();
         //reiniciar el texto
-        controls.Dialoge.Restart__dialoge.performed += _ => Re_Start(Textos[systemtext.Index].Texto);
+        controls.Dialoge.Restart__dialoge.performed += _ => Re_Start(CurrentText);
         
     }
 
@@ -182,6 +182,7 @@ public class TextDialoge : MonoBehaviour
     //Pasar al siguiente Dialogo
     public void Next()
     {
+        finish = false;
         opciones.SetActive(false);
         selector.SetActive(false);
         marco_name_gameobject.SetActive(true);
@@ -342,9 +343,9 @@ public class TextDialoge : MonoBehaviour
 
         }
         #region Animation
-        // Size and style are set every frame, but fontStyle is never reset, so UpperCase or
-        // LowerCase stays on for later Standard lines.
+        // Size and style are set every frame from the current line's type.
         textMesh.fontSize = 32f;
+        textMesh.fontStyle = FontStyles.Normal;
         if (type_text == Typetext.Standar)
         {
             //nothing
