@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -51,13 +52,9 @@ static void Mostrar(Escena escena)
     {
         Objeto(raiz, 0);
     }
-    escena.Mixer.GetFloat("musica", out float musica);
-    escena.Mixer.GetFloat("sonidos", out float sonidos);
-    escena.Mixer.GetFloat("dialogos", out float dialogos);
-    escena.Mixer.GetFloat("master", out float master);
     Console.WriteLine($"scene {SceneManager.GetActiveScene().name}, time scale {Time.timeScale}, resolution {Screen.width}X{Screen.height}, " +
         $"full screen {Screen.fullScreen}, quality {QualitySettings.GetQualityLevel()}, locale {LocalizationSettings.SelectedLocale?.name}, " +
-        $"musica {musica}, sonidos {sonidos}, dialogos {dialogos}, master {master}");
+        string.Join(", ", Escena.Parametros.Select(parametro => escena.Mixer.GetFloat(parametro, out float valor) ? parametro + " " + valor : parametro)));
 }
 
 static void Objeto(GameObject objeto, int nivel)
