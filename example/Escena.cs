@@ -208,7 +208,7 @@ public class Escena
 
     public void Select(string nombre)
     {
-        EventSystem.current.SetSelectedGameObject(Find(nombre));
+        EventSystem.current.SetSelectedGameObject(nombre == null ? null : Find(nombre));
     }
 
     /// <summary>The player walks into that trigger.</summary>

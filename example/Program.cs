@@ -14,7 +14,7 @@ CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureIn
 Escena escena = new Escena();
 bool salir = false;
 Application.quitting += () => salir = true;
-Console.WriteLine("Commands: KEY, hold KEY, release KEY, wait SECONDS, click NAME [N], select NAME, walk NAME, show.");
+Console.WriteLine("Commands: KEY, hold KEY, release KEY, wait SECONDS, click NAME [N], select [NAME], walk NAME, show.");
 for (string linea; !salir && (linea = Console.ReadLine()) != null;)
 {
     string[] partes = linea.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -27,7 +27,7 @@ for (string linea; !salir && (linea = Console.ReadLine()) != null;)
             case "release": Host.Release(Tecla(partes[1])); Host.Frame(); break;
             case "wait": Host.Run(float.Parse(partes[1])); break;
             case "click": escena.Click(partes[1], partes.Length > 2 ? int.Parse(partes[2]) : 0); Host.Frame(); break;
-            case "select": escena.Select(partes[1]); break;
+            case "select": escena.Select(partes.Length > 1 ? partes[1] : null); break;
             case "walk": escena.Walk(partes[1]); Host.Frame(); break;
             case "show": Mostrar(escena); break;
             default: escena.Key(Tecla(partes[0])); break;

@@ -54,6 +54,7 @@ namespace TMPro
 
     public struct TMP_CharacterInfo
     {
+        public bool isVisible;
         public int vertexIndex;
     }
 
@@ -80,14 +81,23 @@ namespace TMPro
         public TMP_TextInfo textInfo { get; } = new TMP_TextInfo();
         public CanvasRenderer canvasRenderer { get; } = new CanvasRenderer();
 
-        /// <summary>One quad of four vertices per visible character, rich-text tags left out.</summary>
+        /// <summary>
+        /// One quad of four vertices per visible character, rich-text tags left out. Every character
+        /// is counted; as in TextMeshPro the info array is reused and only a visible one gets a
+        /// vertexIndex, so a space keeps whatever its slot held.
+        /// </summary>
         public void ForceMeshUpdate()
         {
             string plain = Regex.Replace(text, "<[^>]*>", "");
             float width = fontSize / 2;
             int[] columns = Enumerable.Range(0, plain.Length).Where(i => !char.IsWhiteSpace(plain[i])).ToArray();
-            textInfo.characterCount = columns.Length;
-            textInfo.characterInfo = columns.Select((column, i) => new TMP_CharacterInfo { vertexIndex = 4 * i }).ToArray();
+            textInfo.characterCount = plain.Length;
+            if (textInfo.characterInfo.Length < plain.Length)
+                System.Array.Resize(ref textInfo.characterInfo, plain.Length);
+            for (int i = 0; i < plain.Length; i++)
+                textInfo.characterInfo[i].isVisible = !char.IsWhiteSpace(plain[i]);
+            for (int i = 0; i < columns.Length; i++)
+                textInfo.characterInfo[columns[i]].vertexIndex = 4 * i;
             mesh.vertices = columns.SelectMany(column => new[]
             {
                 new Vector3(column * width, 0), new Vector3(column * width, fontSize),
