@@ -46,6 +46,9 @@ public class New_Menu : MonoBehaviour
     private void OnEnable() {
         Controls1.Enable();
     }
+    private void OnDestroy() {
+        Controls1.Disable();
+    }
     public void Quit()
     {
         Application.Quit();

@@ -131,6 +131,11 @@ public class TextDialoge : MonoBehaviour
         // here.
         controls.Enable(); 
     }
+
+    private void OnDestroy()
+    {
+        controls.Disable();
+    }
     
     private void Awake()
     {
@@ -294,6 +299,8 @@ public class TextDialoge : MonoBehaviour
             {
                 // The branch depends on the selected button's GameObject name being exactly "Si"
                 // or "No".
+                // A mouse click on nothing clears the selection; "No" is the default answer then.
+                if (EventSystem.current.currentSelectedGameObject == null) EventSystem.current.SetSelectedGameObject(boton_no);
                 boton_seleccionado = EventSystem.current.currentSelectedGameObject.name;
 
                 // The dialogue being left is remembered so it can be destroyed on close.
@@ -379,8 +386,10 @@ public class TextDialoge : MonoBehaviour
 
             // Each visible character is a quad of four vertices starting at vertexIndex; all four
             // get the same offset so the letter moves as one piece.
+            // Spaces have no quad, and their vertexIndex is stale, so they are skipped.
             for (int i = 0; i < textMesh.textInfo.characterCount; i++)
             {
+                if (!textMesh.textInfo.characterInfo[i].isVisible) continue;
                 int index = textMesh.textInfo.characterInfo[i].vertexIndex;
 
                 Vector3 move = new Vector3(0, 0, 0);

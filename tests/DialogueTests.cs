@@ -101,6 +101,8 @@ public class DialogueTests : Juego
     {
         Hablar(7);
         Host.Run(1.5f);
+        // A mouse click on nothing clears the selection: accept then takes the default answer.
+        escena.Select(null);
         escena.Key(KeyCode.Z);
         Assert.False(Find("marco_nombre").activeSelf);
         Assert.False(Find("retrato").activeSelf);
@@ -121,6 +123,8 @@ public class DialogueTests : Juego
         {
             Assert.True(Movidas(linea, false), "line " + linea);
         }
+        // Spaces have no quad: the first letter of "El viento sopla." moves once, by its own phase.
+        Assert.Equal(Mathf.Cos(Time.time * 2.5f), Texto.canvasRenderer.mesh.vertices[0].x - Texto.mesh.vertices[0].x, 3);
         Assert.True(Movidas(7, true), "Angry line");
         Assert.Equal(FontStyles.UpperCase, Texto.fontStyle);
         Assert.False(Movidas(0, false), "Standar line");
