@@ -91,17 +91,16 @@ public class menu_principal_personal : MonoBehaviour
             }
             else if (Input.GetKeyDown(KeyCode.DownArrow))
             {
-                Sonidos e = sonido;
                 if (selector.transform.localPosition.y == limit_down)
                 {
 
-                    e.Sonido(player.Getselector_negado_sonido(), player.transform.position, 1);
+                    sonido.Sonido(player.Getselector_negado_sonido(), player.transform.position, 1);
                 }
                 else
                 {
 
                     selector.transform.localPosition = selector.transform.localPosition + new Vector3(0f, -move, 0f);
-                    e.Sonido(player.Getselector_normal_sonido(), player.transform.position, 1);
+                    sonido.Sonido(player.Getselector_normal_sonido(), player.transform.position, 1);
                     casos += 1;
 
                 }
