@@ -85,7 +85,7 @@ public class Player : MonoBehaviour
     {
         return sonidos_menu.aceptar;
     }
-    public GameObject Getanegado_sonido()
+    public GameObject Getnegado_sonido()
     {
         return sonidos_menu.negado;
     }

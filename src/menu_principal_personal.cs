@@ -124,10 +124,10 @@ public class menu_principal_personal : MonoBehaviour
                     break;
 
                 case 2:
-                    sonido.Sonido(player.Getanegado_sonido(), player.transform.position, 1);
+                    sonido.Sonido(player.Getnegado_sonido(), player.transform.position, 1);
                     break;
                 case 3:
-                    sonido.Sonido(player.Getanegado_sonido(), player.transform.position, 1);
+                    sonido.Sonido(player.Getnegado_sonido(), player.transform.position, 1);
                     break;
                 case 4:
                     sonido.Sonido(player.Getaceptar_sonido(), player.transform.position, 1);
